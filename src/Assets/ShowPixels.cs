@@ -1,0 +1,211 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.UI;
+using System.Collections.Generic;
+using System.IO;
+
+public class ShowPixels : MonoBehaviour
+{
+    public bool WantToEmpty;
+    Sprite originalSprite;
+    Texture2D originalSpriteTexture;
+    Texture2D originalTextureDummy;
+    Texture2D maskedSprite;
+    Color[] colorPixel;
+    public int constIncrement = 5;
+    float jump;
+    float i;
+
+    void Awake()
+    {
+    }
+    void OnEnable()
+    {
+        if (!WantToEmpty)
+        {
+            CreateDummySprite();
+        }
+        else
+        {
+            CreateDummySpriteWithSprite();
+            i = maskedSprite.height;
+        }
+
+
+        jump = maskedSprite.height / constIncrement;
+    }
+
+    /// <summary>
+    /// For Tutorial.......it creates the dummy sprite from original sprite
+    /// </summary>
+    public void CreateDummySprite()
+    {
+
+        originalSprite = GetComponent<SpriteRenderer>().sprite;
+        originalSpriteTexture = originalSprite.texture;
+
+        int dummyTextureWidth = originalSpriteTexture.width;
+        int dummyTextureHeight = originalSpriteTexture.height;
+        originalTextureDummy = new Texture2D(dummyTextureWidth, dummyTextureHeight, TextureFormat.ARGB32, false);
+        Color[] pixel = originalSprite.texture.GetPixels(0, 0, dummyTextureWidth, dummyTextureHeight);
+
+        for (int i = 0; i < pixel.Length; i++)
+        {
+            pixel[i].a = 0;
+
+        }
+        originalTextureDummy.SetPixels(pixel);
+        originalTextureDummy.Apply();
+
+        //Create dummy sprite
+        GetComponent<SpriteRenderer>().sprite = Sprite.Create(originalTextureDummy, originalSprite.rect, new Vector2(0.5f, 0.5f), 100f);
+
+        maskedSprite = GetComponent<SpriteRenderer>().sprite.texture;
+
+    }
+
+    public void CreateDummySpriteWithSprite()
+    {
+
+        originalSprite = GetComponent<SpriteRenderer>().sprite;
+        originalSpriteTexture = originalSprite.texture;
+
+        int dummyTextureWidth = originalSpriteTexture.width;
+        int dummyTextureHeight = originalSpriteTexture.height;
+        originalTextureDummy = new Texture2D(dummyTextureWidth, dummyTextureHeight, TextureFormat.ARGB32, false);
+        Color[] pixel = originalSprite.texture.GetPixels(0, 0, dummyTextureWidth, dummyTextureHeight);
+        originalTextureDummy.SetPixels(pixel);
+        originalTextureDummy.Apply();
+
+        //Create dummy sprite
+        GetComponent<SpriteRenderer>().sprite = Sprite.Create(originalTextureDummy, originalSprite.rect, new Vector2(0.5f, 0.5f), 100f);
+
+        maskedSprite = GetComponent<SpriteRenderer>().sprite.texture;
+
+    }
+    void Start()
+    {
+    }
+    // Update is called once per frame
+    void Update()
+    {
+    }
+    /// <summary>
+    /// Used in tutotial.When It colors player color then the Sprite again becomes dummy and after that it reereappers.
+    /// </summary>
+    public void LoadDumySpriteAndFiiling()
+    {
+        CreateDummySprite();
+        StartFiling();
+    }
+    /// <summary>
+    /// For Showing the colorful sprite after initialising it to dummy sprite i.e. for reappearing
+    /// </summary>
+    public void StartFiling()
+    {
+        StartCoroutine(Pixel());
+    }
+
+    /// <summary>
+    /// Dissapears from top to bottm and reappears from bottom to top Used at start and tutorial
+    /// </summary>
+    /// <returns></returns>
+    public IEnumerator Pixel()
+    {
+        float i = 0;
+
+        while (i < maskedSprite.height)
+        {
+            int rows = (int)Mathf.Min(jump, maskedSprite.height - i);
+            colorPixel = originalSpriteTexture.GetPixels(0, (int)i, maskedSprite.width, rows);
+            maskedSprite.SetPixels(0, (int)i, maskedSprite.width, rows, colorPixel);
+            maskedSprite.Apply();
+            yield return null;
+
+            i += jump;
+
+        }
+        StopCoroutine(Pixel());
+    }
+
+
+    /// <summary>
+    /// Disappers from bttom to top .....Used in Hint
+    /// </summary>
+    /// <returns></returns>
+    public IEnumerator PixelrReverse()
+    {
+        float i = maskedSprite.height;
+        while (i > 0)
+        {
+            for (int j = (int)i; j > i - jump; j--)
+            {
+                colorPixel = originalSpriteTexture.GetPixels(0, j, maskedSprite.width, 1);
+                for (int z = 0; z < colorPixel.Length; z++)
+                {
+
+                    colorPixel[z].a = 0;
+
+
+                }
+
+                maskedSprite.SetPixels(0, j, maskedSprite.width, 1, colorPixel);
+            }
+            maskedSprite.Apply();
+            yield return null;
+            i -= jump;
+        }
+    }
+
+
+    public void PixelbyPixel()
+    {
+        if (i <= maskedSprite.height)
+        {
+
+            for (int j = (int)i; j < jump + i; j++)
+            {
+
+                if (j < maskedSprite.height)
+                {
+
+                    colorPixel = originalSpriteTexture.GetPixels(0, j, maskedSprite.width, 1);
+
+                    maskedSprite.SetPixels(0, j, maskedSprite.width, 1, colorPixel);
+                }
+            }
+            maskedSprite.Apply();
+            i += jump;
+
+        }
+
+
+    }
+    /// <summary>
+    /// Reaverse Function
+    /// </summary>
+    public void PixelbyPixelReverse()
+    {
+        if (i > 5)
+        {
+            for (float j = i; j > i - jump; j--)
+            {
+                colorPixel = originalSpriteTexture.GetPixels(0, (int)j, maskedSprite.width, 1);
+                for (int z = 0; z < colorPixel.Length; z++)
+                {
+
+                    colorPixel[z].a = 0;
+                }
+
+                maskedSprite.SetPixels(0, (int)j, maskedSprite.width, 1, colorPixel);
+            }
+            maskedSprite.Apply();
+            i -= jump;
+
+
+        }
+    }
+
+
+
+}
