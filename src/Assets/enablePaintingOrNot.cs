@@ -16,6 +16,7 @@ public class enablePaintingOrNot : MonoBehaviour {
                 deleteObjs[i].SetActive(false);
             }
         }
+        AppController.isFirstTime = false;
 	}
 	
 	void Start () {
