@@ -160,7 +160,7 @@ public class AppearDisappearSpirite : MonoBehaviour
 			
 		
 		case ACTION.DISAPPEAR:
-			rectPos = new Vector2 (touchPos.x, touchPos.y);
+			rectPos = new Vector2 (touchPos.x - rectPositionMin.x, touchPos.y - rectPositionMin.y);
 			
 			for (int x = 0; x < dummyTexture.width; x++) {
 				for (int y = 0; y < dummyTexture.height; y++) {
