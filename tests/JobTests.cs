@@ -139,7 +139,7 @@ public class JobTests
     }
 
     [Fact]
-    public void TheTutorialPictureFillsFromTheBottomUpABandOfRowsAFrame()
+    public void TheTutorialPictureFillsFromTheBottomUpABandOfRowsAFrameEmptiesFromTheTopAndRefills()
     {
         Start(Build());
         Assert.Equal(0, ExampleScene.Visible("Tutorial"));
@@ -150,6 +150,12 @@ public class JobTests
         Assert.Equal(4000, ExampleScene.Visible("Tutorial"));
         Frames(3);
         Assert.Equal(10000, ExampleScene.Visible("Tutorial"));
+        ExampleScene.objects["Tutorial"].SendMessage("PixelrReverse");
+        Assert.Equal(8000, ExampleScene.Visible("Tutorial"));
+        Frames(4);
+        Assert.Equal(0, ExampleScene.Visible("Tutorial"));
+        ExampleScene.objects["Tutorial"].SendMessage("LoadDumySpriteAndFiiling");
+        Assert.Equal(2000, ExampleScene.Visible("Tutorial"));
     }
 
     [Fact]
@@ -160,10 +166,12 @@ public class JobTests
         Start(start);
         Assert.Equal(10000, ExampleScene.Visible("Tutorial"));
         ExampleScene.objects["Tutorial"].SendMessage("PixelbyPixelReverse");
-        Assert.Equal(8100, ExampleScene.Visible("Tutorial"));
+        Assert.Equal(8000, ExampleScene.Visible("Tutorial"));
         Assert.Equal(0, ExampleScene.Under("Tutorial", 740, 699).a);
         ExampleScene.objects["Tutorial"].SendMessage("PixelbyPixel");
         Assert.Equal(10000, ExampleScene.Visible("Tutorial"));
+        for (int step = 0; step < 5; step++) ExampleScene.objects["Tutorial"].SendMessage("PixelbyPixelReverse");
+        Assert.Equal(0, ExampleScene.Visible("Tutorial"));
     }
 
     [Fact]

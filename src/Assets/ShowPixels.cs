@@ -95,6 +95,7 @@ public class ShowPixels : MonoBehaviour
     /// </summary>
     public void LoadDumySpriteAndFiiling()
     {
+        GetComponent<SpriteRenderer>().sprite = originalSprite;
         CreateDummySprite();
         StartFiling();
     }
@@ -138,7 +139,7 @@ public class ShowPixels : MonoBehaviour
         float i = maskedSprite.height;
         while (i > 0)
         {
-            for (int j = (int)i; j > i - jump; j--)
+            for (int j = (int)i - 1; j >= Mathf.Max(i - jump, 0); j--)
             {
                 colorPixel = originalSpriteTexture.GetPixels(0, j, maskedSprite.width, 1);
                 for (int z = 0; z < colorPixel.Length; z++)
@@ -188,7 +189,7 @@ public class ShowPixels : MonoBehaviour
     {
         if (i > 5)
         {
-            for (float j = i; j > i - jump; j--)
+            for (float j = i - 1; j >= Mathf.Max(i - jump, 0); j--)
             {
                 colorPixel = originalSpriteTexture.GetPixels(0, (int)j, maskedSprite.width, 1);
                 for (int z = 0; z < colorPixel.Length; z++)

@@ -87,6 +87,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public static float Min(float a, float b) => a < b ? a : b;
+        public static float Max(float a, float b) => a > b ? a : b;
 
         // Tests min first, then max, and never throws, even where min > max.
         public static int Clamp(int value, int min, int max)
