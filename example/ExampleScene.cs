@@ -42,6 +42,7 @@ public static class ExampleScene
 
         Texture2D box = Plain(100, 100, new Color(0.5f, 0.5f, 0.5f, 1));
         box.SetPixels(50, 0, 50, 100, new Color[50 * 100]);
+        box.Apply();
         AppearDisappearSpirite_Line_Box lineBox = Add("LineBox", -3, 2.5f, box).AddComponent<AppearDisappearSpirite_Line_Box>();
         lineBox.action = AppearDisappearSpirite_Line_Box.ACTION.APPEAR;
         lineBox.workOn = AppearDisappearSpirite_Line_Box.WORK_ON.DRAG;
@@ -133,14 +134,14 @@ public static class ExampleScene
     // The pixel of a picture's shown texture under a point of the screen.
     public static Color Under(string picture, float x, float y)
     {
-        Texture2D shown = objects[picture].GetComponent<SpriteRenderer>().sprite.texture;
+        Texture2D shown = Engine.Shown(objects[picture].GetComponent<SpriteRenderer>().sprite.texture);
         Vector3 centre = Camera.main.WorldToScreenPoint(objects[picture].transform.position);
         return shown.GetPixel(Mathf.FloorToInt(x - centre.x + shown.width / 2f), Mathf.FloorToInt(y - centre.y + shown.height / 2f));
     }
 
     public static int Visible(string picture)
     {
-        return objects[picture].GetComponent<SpriteRenderer>().sprite.texture.GetPixels().Count(pixel => pixel.a > 0);
+        return Engine.Shown(objects[picture].GetComponent<SpriteRenderer>().sprite.texture).GetPixels().Count(pixel => pixel.a > 0);
     }
 
     public static void Print()

@@ -135,6 +135,7 @@ public class newColoring : MonoBehaviour {
                         {
                             Debug.Log("I found you"+transform.name);
                             PaintIt(new Vector2(Input.mousePosition.x, Input.mousePosition.y));
+                            maskedSpriteTexture.Apply();
                             detected = true;
                             break;
                         }

@@ -55,6 +55,14 @@ namespace UnityEngine
             frameCount++;
         }
 
+        // A texture as it is shown: its pixels at its last Apply.
+        public static Texture2D Shown(Texture2D texture)
+        {
+            Texture2D copy = new Texture2D(texture.width, texture.height, TextureFormat.ARGB32, false);
+            copy.SetPixels(texture.shown);
+            return copy;
+        }
+
         // Empties the scene, for a reload.
         public static void Clear()
         {

@@ -10,10 +10,11 @@ namespace UnityEngine
     }
 
     // Pixels run row by row from the bottom-left one; a read outside gives the nearest edge pixel, a write outside is
-    // skipped. ARGB32 keeps each channel within 0..1.
+    // skipped. ARGB32 keeps each channel within 0..1. What a texture shows is its pixels as the last Apply left them.
     public class Texture2D : Object
     {
         readonly Color[] pixels;
+        internal Color[] shown;
         public int width { get; }
         public int height { get; }
 
@@ -22,6 +23,7 @@ namespace UnityEngine
             this.width = width;
             this.height = height;
             pixels = new Color[width * height];
+            shown = new Color[width * height];
         }
 
         public Color GetPixel(int x, int y) => pixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)];
@@ -52,9 +54,10 @@ namespace UnityEngine
                     SetPixel(x + column, y + row, colors[row * blockWidth + column]);
         }
 
-        // Nothing to upload: there is no graphics card here, the pixels above are what is shown.
+        // Uploads the pixels to what is shown, as to a graphics card.
         public void Apply()
         {
+            shown = (Color[])pixels.Clone();
         }
     }
 
