@@ -10,11 +10,11 @@ public class ShowPixels : MonoBehaviour
     Sprite originalSprite;
     Texture2D originalSpriteTexture;
     Texture2D originalTextureDummy;
-    Texture2D maskedSprite;
+    Texture2D maskedSpriteTexture;
     Color[] colorPixel;
     public int constIncrement = 5;
     float jump;
-    float i;
+    float visibleRows;
 
     void Awake()
     {
@@ -28,11 +28,11 @@ public class ShowPixels : MonoBehaviour
         else
         {
             CreateDummySpriteWithSprite();
-            i = maskedSprite.height;
+            visibleRows = maskedSpriteTexture.height;
         }
 
 
-        jump = maskedSprite.height / constIncrement;
+        jump = maskedSpriteTexture.height / constIncrement;
     }
 
     /// <summary>
@@ -60,7 +60,7 @@ public class ShowPixels : MonoBehaviour
         //Create dummy sprite
         GetComponent<SpriteRenderer>().sprite = Sprite.Create(originalTextureDummy, originalSprite.rect, new Vector2(0.5f, 0.5f), 100f);
 
-        maskedSprite = GetComponent<SpriteRenderer>().sprite.texture;
+        maskedSpriteTexture = GetComponent<SpriteRenderer>().sprite.texture;
 
     }
 
@@ -80,7 +80,7 @@ public class ShowPixels : MonoBehaviour
         //Create dummy sprite
         GetComponent<SpriteRenderer>().sprite = Sprite.Create(originalTextureDummy, originalSprite.rect, new Vector2(0.5f, 0.5f), 100f);
 
-        maskedSprite = GetComponent<SpriteRenderer>().sprite.texture;
+        maskedSpriteTexture = GetComponent<SpriteRenderer>().sprite.texture;
 
     }
     void Start()
@@ -115,12 +115,12 @@ public class ShowPixels : MonoBehaviour
     {
         float i = 0;
 
-        while (i < maskedSprite.height)
+        while (i < maskedSpriteTexture.height)
         {
-            int rows = (int)Mathf.Min(jump, maskedSprite.height - i);
-            colorPixel = originalSpriteTexture.GetPixels(0, (int)i, maskedSprite.width, rows);
-            maskedSprite.SetPixels(0, (int)i, maskedSprite.width, rows, colorPixel);
-            maskedSprite.Apply();
+            int rows = (int)Mathf.Min(jump, maskedSpriteTexture.height - i);
+            colorPixel = originalSpriteTexture.GetPixels(0, (int)i, maskedSpriteTexture.width, rows);
+            maskedSpriteTexture.SetPixels(0, (int)i, maskedSpriteTexture.width, rows, colorPixel);
+            maskedSpriteTexture.Apply();
             yield return null;
 
             i += jump;
@@ -136,12 +136,12 @@ public class ShowPixels : MonoBehaviour
     /// <returns></returns>
     public IEnumerator PixelrReverse()
     {
-        float i = maskedSprite.height;
+        float i = maskedSpriteTexture.height;
         while (i > 0)
         {
             for (int j = (int)i - 1; j >= Mathf.Max(i - jump, 0); j--)
             {
-                colorPixel = originalSpriteTexture.GetPixels(0, j, maskedSprite.width, 1);
+                colorPixel = originalSpriteTexture.GetPixels(0, j, maskedSpriteTexture.width, 1);
                 for (int z = 0; z < colorPixel.Length; z++)
                 {
 
@@ -150,9 +150,9 @@ public class ShowPixels : MonoBehaviour
 
                 }
 
-                maskedSprite.SetPixels(0, j, maskedSprite.width, 1, colorPixel);
+                maskedSpriteTexture.SetPixels(0, j, maskedSpriteTexture.width, 1, colorPixel);
             }
-            maskedSprite.Apply();
+            maskedSpriteTexture.Apply();
             yield return null;
             i -= jump;
         }
@@ -161,22 +161,22 @@ public class ShowPixels : MonoBehaviour
 
     public void PixelbyPixel()
     {
-        if (i <= maskedSprite.height)
+        if (visibleRows <= maskedSpriteTexture.height)
         {
 
-            for (int j = (int)i; j < jump + i; j++)
+            for (int j = (int)visibleRows; j < jump + visibleRows; j++)
             {
 
-                if (j < maskedSprite.height)
+                if (j < maskedSpriteTexture.height)
                 {
 
-                    colorPixel = originalSpriteTexture.GetPixels(0, j, maskedSprite.width, 1);
+                    colorPixel = originalSpriteTexture.GetPixels(0, j, maskedSpriteTexture.width, 1);
 
-                    maskedSprite.SetPixels(0, j, maskedSprite.width, 1, colorPixel);
+                    maskedSpriteTexture.SetPixels(0, j, maskedSpriteTexture.width, 1, colorPixel);
                 }
             }
-            maskedSprite.Apply();
-            i += jump;
+            maskedSpriteTexture.Apply();
+            visibleRows += jump;
 
         }
 
@@ -187,21 +187,21 @@ public class ShowPixels : MonoBehaviour
     /// </summary>
     public void PixelbyPixelReverse()
     {
-        if (i > 5)
+        if (visibleRows > 5)
         {
-            for (float j = i - 1; j >= Mathf.Max(i - jump, 0); j--)
+            for (float j = visibleRows - 1; j >= Mathf.Max(visibleRows - jump, 0); j--)
             {
-                colorPixel = originalSpriteTexture.GetPixels(0, (int)j, maskedSprite.width, 1);
+                colorPixel = originalSpriteTexture.GetPixels(0, (int)j, maskedSpriteTexture.width, 1);
                 for (int z = 0; z < colorPixel.Length; z++)
                 {
 
                     colorPixel[z].a = 0;
                 }
 
-                maskedSprite.SetPixels(0, (int)j, maskedSprite.width, 1, colorPixel);
+                maskedSpriteTexture.SetPixels(0, (int)j, maskedSpriteTexture.width, 1, colorPixel);
             }
-            maskedSprite.Apply();
-            i -= jump;
+            maskedSpriteTexture.Apply();
+            visibleRows -= jump;
 
 
         }
