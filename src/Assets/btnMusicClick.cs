@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class btnMusicClick : MonoBehaviour {
-    SpriteRenderer sprendrer;
+    SpriteRenderer spriteRenderer;
     public Sprite On;
     public Sprite Off;
     public GameObject bg;
@@ -10,16 +10,16 @@ public class btnMusicClick : MonoBehaviour {
 	void Awake () 
     {
         
-        sprendrer = GetComponent<SpriteRenderer>(); 
+        spriteRenderer = GetComponent<SpriteRenderer>(); 
         if (AppController.isMusic)
         {
-            sprendrer.sprite = On;
-            bg.GetComponent<AudioSource>().GetComponent<AudioSource>().Play();
+            spriteRenderer.sprite = On;
+            bg.GetComponent<AudioSource>().Play();
         }
         else
         {
-            sprendrer.sprite = Off;
-            bg.GetComponent<AudioSource>().GetComponent<AudioSource>().Stop();
+            spriteRenderer.sprite = Off;
+            bg.GetComponent<AudioSource>().Stop();
 
         }
 	}
@@ -34,15 +34,15 @@ public class btnMusicClick : MonoBehaviour {
             if (Utility.isClicked_2D(GetComponent<Collider2D>())) {
                 Utility.SoundPollInitCall();
                 if (AppController.isMusic) {
-                    sprendrer.sprite = Off;
+                    spriteRenderer.sprite = Off;
                     AppController.isMusic = false;
-                    bg.GetComponent<AudioSource>().GetComponent<AudioSource>().Stop();
+                    bg.GetComponent<AudioSource>().Stop();
                      
                 }
                 else {
-                    sprendrer.sprite = On;
+                    spriteRenderer.sprite = On;
                     AppController.isMusic = true;
-                    bg.GetComponent<AudioSource>().GetComponent<AudioSource>().Play();
+                    bg.GetComponent<AudioSource>().Play();
                    
                 }
                 Utility.SoundPollInitCall();

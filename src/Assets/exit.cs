@@ -13,12 +13,12 @@ public class exit : MonoBehaviour {
         if (Utility.isClicked_2D(GetComponent<Collider2D>()))
         {
             if (isQuit) quit();
-            else exitaloge();
+            else exitDialog();
         }
 
         
 	}
-    void exitaloge()
+    void exitDialog()
     {
         transform.parent.gameObject.SetActive(false);
        
