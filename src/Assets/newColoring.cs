@@ -14,15 +14,15 @@ public class newColoring : MonoBehaviour {
     Texture2D maskedSpriteTexture;
     Color color = new Color(0f,0f,0f,0f);
     Color colorPixel;
-    Color maskCOlor;
+    Color maskedPixel;
     Vector2 rectPositionMin;
 	
 	
     Vector2 touchPos;
     Color spritecolor;
-    float newAlphaVelue;
+    float newAlphaValue;
     public int stepSize = 1;
-    Texture2D nugTexture;
+    Texture2D boundaryTexture;
     public GameObject boundary;
     public bool isColor;
     public Color[] colorValue;
@@ -63,31 +63,30 @@ public class newColoring : MonoBehaviour {
 
         originalSpriteTexture = tempSprite.texture;
         AppController.isReadyToPaint = true;
-        nugTexture = boundary.GetComponent<SpriteRenderer>().sprite.texture;
+        boundaryTexture = boundary.GetComponent<SpriteRenderer>().sprite.texture;
         brushTextureColor1D = brushTexture.GetPixels();
         brushTextureColor = new Color[brushTexture.width, brushTexture.height];
         for (int i = 0; i < brushTexture.height; i++)
         {
             for (int j = 0; j < brushTexture.width; j++)
             {
-                brushTextureColor[j, i] = brushTextureColor1D[+i * brushTexture.width + j];
+                brushTextureColor[j, i] = brushTextureColor1D[i * brushTexture.width + j];
             }
         }
 
         CreateDummySprite();
-        Vector3 tempRectPositionMin = Camera.main.WorldToScreenPoint(transform.localPosition);
-        Vector2 pos =  new Vector2(tempRectPositionMin.x, tempRectPositionMin.y);
-        rectPositionMin = new Vector2(pos.x - AppController.getMWidth(maskedSpriteTexture.width) / 2, pos.y - AppController.getMHeight(maskedSpriteTexture.height) / 2);
+        Vector3 point = Camera.main.WorldToScreenPoint(transform.localPosition);
+        rectPositionMin = new Vector2(point.x - AppController.getMWidth(maskedSpriteTexture.width) / 2, point.y - AppController.getMHeight(maskedSpriteTexture.height) / 2);
         switch (action)
         {
             case ACTION.APPEAR:
 
-                newAlphaVelue = 1;
+                newAlphaValue = 1;
                 break;
             case ACTION.DISAPPEAR:
 
 
-                newAlphaVelue = 0;
+                newAlphaValue = 0;
                 break;
         }
 
@@ -173,11 +172,11 @@ public class newColoring : MonoBehaviour {
                                     }
                                     PaintIt(new Vector2(minX, minY));
 
-                                    float y = minX;
-                                    for (int i_x = (int)minY + stepSize; i_x <= (int)maxY; i_x += stepSize)
+                                    float x = minX;
+                                    for (int j = (int)minY + stepSize; j <= (int)maxY; j += stepSize)
                                     {
 
-                                        PaintIt(new Vector2(y, i_x));
+                                        PaintIt(new Vector2(x, j));
                                     }
                                 }
                                 else if (slope > -1 && slope < 1)
@@ -196,10 +195,10 @@ public class newColoring : MonoBehaviour {
                                     PaintIt(new Vector2(minX, minY));
                                     float y = minY;
 
-                                    for (int i_x = (int)minX + stepSize; i_x <= (int)maxX; i_x += stepSize)
+                                    for (int j = (int)minX + stepSize; j <= (int)maxX; j += stepSize)
                                     {
-                                        y = (float)(slope * i_x + cValue);
-                                        PaintIt(new Vector2(i_x, y));
+                                        y = slope * j + cValue;
+                                        PaintIt(new Vector2(j, y));
 
                                     }
                                 }
@@ -218,10 +217,10 @@ public class newColoring : MonoBehaviour {
                                     }
                                     PaintIt(new Vector2(minX, minY));
                                     float x = minX;
-                                    for (int i_x = (int)minY + stepSize; i_x <= (int)maxY; i_x += stepSize)
+                                    for (int j = (int)minY + stepSize; j <= (int)maxY; j += stepSize)
                                     {
                                         x += (1.0f / slope) * stepSize;
-                                        PaintIt(new Vector2(x, i_x));
+                                        PaintIt(new Vector2(x, j));
 
                                     }
 
@@ -270,35 +269,34 @@ public class newColoring : MonoBehaviour {
 	        Vector2 normalised = new Vector2(touchPos.x - rectPositionMin.x, touchPos.y - rectPositionMin.y);
 	
 	
-            Vector2 min_t = new Vector2(AppController.getRWidth(normalised.x)- brushTexture.width / 2, AppController.getRWidth(normalised.y) - brushTexture.height / 2);
-	            Vector2 max_t = new Vector2(AppController.getRWidth(normalised.x)+ brushTexture.width / 2, AppController.getRWidth(normalised.y) + brushTexture.height / 2);
+            Vector2 pixelMin = new Vector2(AppController.getRWidth(normalised.x)- brushTexture.width / 2, AppController.getRWidth(normalised.y) - brushTexture.height / 2);
 	
 	
 	
-	            int x_t = Mathf.RoundToInt(min_t.x);
-	            int y_t = Mathf.RoundToInt(min_t.y);
+	            int startX = Mathf.RoundToInt(pixelMin.x);
+	            int startY = Mathf.RoundToInt(pixelMin.y);
 	
-	            int w_t = x_t + brushTexture.width;
-	            int h_t = y_t + brushTexture.height;
+	            int endX = startX + brushTexture.width;
+	            int endY = startY + brushTexture.height;
 	
-	            int x0_t = Mathf.Clamp(x_t, 0, x_t);
-	            int y0_t = Mathf.Clamp(y_t, 0, y_t);
-	            int x1_t = Mathf.Clamp(w_t, w_t, originalSpriteTexture.width);
-	            int y1_t = Mathf.Clamp(h_t, h_t, originalSpriteTexture.height);
+	            int maskStartX = Mathf.Clamp(startX, 0, startX);
+	            int maskStartY = Mathf.Clamp(startY, 0, startY);
+	            int maskEndX = Mathf.Clamp(endX, endX, originalSpriteTexture.width);
+	            int maskEndY = Mathf.Clamp(endY, endY, originalSpriteTexture.height);
 	
-	            int dx_t = x0_t - x_t;
-	            int dy_t = y0_t - y_t;
-	            int wdx_t = x1_t - x0_t;
-	            int hdy_t = y1_t - y0_t;
+	            int brushTextureStartX = maskStartX - startX;
+	            int brushTextureStartY = maskStartY - startY;
+	            int maskWidth = maskEndX - maskStartX;
+	            int maskHeight = maskEndY - maskStartY;
 	
-	            Color[] tempPixel = new Color[wdx_t * hdy_t];
+	            Color[] tempPixel = new Color[maskWidth * maskHeight];
 	
 	
 	            if (AppController.isRemover)
 	            {
 	                if (!isColor)
 	                {
-		                    tempPixel = originalSpriteTexture.GetPixels(x0_t, y0_t, wdx_t, hdy_t);
+		                    tempPixel = originalSpriteTexture.GetPixels(maskStartX, maskStartY, maskWidth, maskHeight);
 		                    for (int i = 0; i < tempPixel.Length; i++)
 		                    {
 		                        tempPixel[i].a = 0;
@@ -322,13 +320,13 @@ public class newColoring : MonoBehaviour {
 	                    tempPixel[i] = tempPixel[0];
 	            }
 	
-	            Color[] maskColor = maskedSpriteTexture.GetPixels(x0_t, y0_t, wdx_t, hdy_t);
-	            Color[] brushTextureTempColor = brushTexture.GetPixels(dx_t, dy_t, wdx_t, hdy_t);
+	            Color[] maskColor = maskedSpriteTexture.GetPixels(maskStartX, maskStartY, maskWidth, maskHeight);
+	            Color[] brushTextureTempColor = brushTexture.GetPixels(brushTextureStartX, brushTextureStartY, maskWidth, maskHeight);
 	            if (AppController.isRemover)
-	                brushTextureTempColor = RubberTexture.GetPixels(dx_t, dy_t, wdx_t, hdy_t);
+	                brushTextureTempColor = RubberTexture.GetPixels(brushTextureStartX, brushTextureStartY, maskWidth, maskHeight);
 	
 	
-	            Color[] nugTempColor = nugTexture.GetPixels(x0_t, y0_t, wdx_t, hdy_t);
+	            Color[] boundaryTempColor = boundaryTexture.GetPixels(maskStartX, maskStartY, maskWidth, maskHeight);
 	            for (int i = 0; i < tempPixel.Length; i++)
 	            {
 	                if (brushTextureTempColor[i].a == 0f)
@@ -344,30 +342,30 @@ public class newColoring : MonoBehaviour {
 	                }
 	            }
 
-	            maskedSpriteTexture.SetPixels(x0_t, y0_t, wdx_t, hdy_t, tempPixel);
+	            maskedSpriteTexture.SetPixels(maskStartX, maskStartY, maskWidth, maskHeight, tempPixel);
 
 		 break;
 		case ACTION.DISAPPEAR:
 	
 	            normalised = new Vector2(touchPos.x - rectPositionMin.x, touchPos.y - rectPositionMin.y);
-	            for (int i_x = 0; i_x < brushTexture.width; i_x++)
+	            for (int x = 0; x < brushTexture.width; x++)
 	            {
-	                for (int j_j = 0; j_j < brushTexture.height; j_j++)
+	                for (int y = 0; y < brushTexture.height; y++)
 	                {
 	                  
 	
-	                    Vector2 brushPos = new Vector2(AppController.getRWidth(normalised.x) - brushTexture.width / 2 + i_x, AppController.getRWidth(normalised.y) - brushTexture.height / 2 + j_j);
-	                    if (brushTexture.GetPixel(i_x, j_j).a == 1 && brushPos.x < maskedSpriteTexture.width && brushPos.x > 0 && brushPos.y < maskedSpriteTexture.height && brushPos.y > 0)
+	                    Vector2 brushPos = new Vector2(AppController.getRWidth(normalised.x) - brushTexture.width / 2 + x, AppController.getRWidth(normalised.y) - brushTexture.height / 2 + y);
+	                    if (brushTexture.GetPixel(x, y).a == 1 && brushPos.x < maskedSpriteTexture.width && brushPos.x > 0 && brushPos.y < maskedSpriteTexture.height && brushPos.y > 0)
 	                    {
 	                  
 	                        if (!isMaskColor)
 	                            colorPixel = maskedSpriteTexture.GetPixel(Mathf.CeilToInt(brushPos.x), Mathf.CeilToInt(brushPos.y));
 	                        else
 	                            colorPixel = this.maskColor;
-	                        if (colorPixel.a != newAlphaVelue)
+	                        if (colorPixel.a != newAlphaValue)
 	
 	                        {
-	                            colorPixel.a = newAlphaVelue;
+	                            colorPixel.a = newAlphaValue;
 	                            maskedSpriteTexture.SetPixel(Mathf.CeilToInt(brushPos.x), Mathf.CeilToInt(brushPos.y), colorPixel);
 	
 	                        }
@@ -393,18 +391,18 @@ public class newColoring : MonoBehaviour {
                
 
                     
-                    for (int j_j = 0; j_j < brushTexture.width; j_j++)
+                    for (int x = 0; x < brushTexture.width; x++)
                     {
-                        for (int i_x = 0; i_x < brushTexture.height; i_x++)
+                        for (int y = 0; y < brushTexture.height; y++)
                         {
-                            Vector2 brushPos = new Vector2(AppController.getRWidth(normalised.x) - brushTexture.width / 2 + j_j, AppController.getRWidth(normalised.y) - brushTexture.height / 2 + i_x);
-                            if (brushTextureColor[j_j, i_x].a == 1 && brushPos.x < maskedSpriteTexture.width && brushPos.x > 0 && brushPos.y < maskedSpriteTexture.height && brushPos.y > 0)
+                            Vector2 brushPos = new Vector2(AppController.getRWidth(normalised.x) - brushTexture.width / 2 + x, AppController.getRWidth(normalised.y) - brushTexture.height / 2 + y);
+                            if (brushTextureColor[x, y].a == 1 && brushPos.x < maskedSpriteTexture.width && brushPos.x > 0 && brushPos.y < maskedSpriteTexture.height && brushPos.y > 0)
                             {
                               
                                 if (!isMaskColor)
                                 {
                                     colorPixel = originalSpriteTexture.GetPixel(Mathf.CeilToInt(brushPos.x), Mathf.CeilToInt(brushPos.y));
-                                    maskCOlor = maskedSpriteTexture.GetPixel(Mathf.CeilToInt(brushPos.x), Mathf.CeilToInt(brushPos.y));
+                                    maskedPixel = maskedSpriteTexture.GetPixel(Mathf.CeilToInt(brushPos.x), Mathf.CeilToInt(brushPos.y));
 
                                 }
 
@@ -422,23 +420,23 @@ public class newColoring : MonoBehaviour {
 			case ACTION.DISAPPEAR:
 
                 normalised = new Vector2(touchPos.x - rectPositionMin.x, touchPos.y - rectPositionMin.y);
-                for (int i_x = 0; i_x < brushTexture.width; i_x++)
+                for (int x = 0; x < brushTexture.width; x++)
                 {
-                    for (int j_j = 0; j_j < brushTexture.height; j_j++)
+                    for (int y = 0; y < brushTexture.height; y++)
                     {
 
 
-                        Vector2 brushPos = new Vector2(AppController.getRWidth(normalised.x) - brushTexture.width / 2 + i_x, AppController.getRWidth(normalised.y) - brushTexture.height / 2 + j_j);
-                        if (brushTexture.GetPixel(i_x, j_j).a == 1 && brushPos.x < maskedSpriteTexture.width && brushPos.x > 0 && brushPos.y < maskedSpriteTexture.height && brushPos.y > 0)
+                        Vector2 brushPos = new Vector2(AppController.getRWidth(normalised.x) - brushTexture.width / 2 + x, AppController.getRWidth(normalised.y) - brushTexture.height / 2 + y);
+                        if (brushTexture.GetPixel(x, y).a == 1 && brushPos.x < maskedSpriteTexture.width && brushPos.x > 0 && brushPos.y < maskedSpriteTexture.height && brushPos.y > 0)
                         {
 
                             if (!isMaskColor)
                                 colorPixel = maskedSpriteTexture.GetPixel(Mathf.CeilToInt(brushPos.x), Mathf.CeilToInt(brushPos.y));
                             else
                                 colorPixel = maskColor;
-                            if (colorPixel.a != newAlphaVelue)
+                            if (colorPixel.a != newAlphaValue)
                             {
-                                colorPixel.a = newAlphaVelue;
+                                colorPixel.a = newAlphaValue;
                                 maskedSpriteTexture.SetPixel(Mathf.CeilToInt(brushPos.x), Mathf.CeilToInt(brushPos.y), colorPixel);
 
                             }
@@ -479,8 +477,8 @@ public class newColoring : MonoBehaviour {
     public void changeTexture()
     {
 
-        nugTexture = boundary.GetComponent<SpriteRenderer>().sprite.texture;
-        Debug.Log(nugTexture.name);
+        boundaryTexture = boundary.GetComponent<SpriteRenderer>().sprite.texture;
+        Debug.Log(boundaryTexture.name);
         tempSprite = GetComponent<SpriteRenderer>().sprite;
         originalSpriteTexture = tempSprite.texture;
 

@@ -23,13 +23,13 @@ public class AppearDisappearSpirite : MonoBehaviour
 	private Texture2D originalSpriteTexture;
 	private Texture2D maskedSpriteTexture;
 	private Color colorPixel;
-	private Color maskCOlor;
+	private Color maskedPixel;
 	private Vector2 rectPositionMin;
 	private Vector2 touchPos;
 	private int pixelCount;
 	Color color = new Color(0, 0, 0, 0);
 	private Color spritecolor;
-	float newAlphaVelue;
+	float newAlphaValue;
 	private Color maskColor;
 	private bool isMaskColor;
 	private bool detected;
@@ -40,15 +40,14 @@ public class AppearDisappearSpirite : MonoBehaviour
 		
 		CreateDummySprite ();
 		Vector3 point = Camera.main.WorldToScreenPoint (transform.position);
-		Vector2 pos = new Vector2(point.x, point.y);
-		rectPositionMin = new Vector2 (pos.x - AppController.getMWidth (maskedSpriteTexture.width) / 2, pos.y - AppController.getMHeight (maskedSpriteTexture.height) / 2);
+		rectPositionMin = new Vector2 (point.x - AppController.getMWidth (maskedSpriteTexture.width) / 2, point.y - AppController.getMHeight (maskedSpriteTexture.height) / 2);
 		
 		switch (action) {
 		case ACTION.APPEAR:
-			newAlphaVelue = 1;
+			newAlphaValue = 1;
 			break;
 		case ACTION.DISAPPEAR:
-			newAlphaVelue = 0;
+			newAlphaValue = 0;
 			break;
 		}
 	}
@@ -140,12 +139,12 @@ public class AppearDisappearSpirite : MonoBehaviour
 					if (dummyTexture.GetPixel (x, y).a == 1 && pixel.x < maskedSpriteTexture.width && pixel.x > 0 && pixel.y < maskedSpriteTexture.height && pixel.y > 0) {
 						if (!isMaskColor) {
 							colorPixel = originalSpriteTexture.GetPixel (Mathf.CeilToInt (pixel.x), Mathf.CeilToInt (pixel.y));
-							maskCOlor = maskedSpriteTexture.GetPixel (Mathf.CeilToInt (pixel.x), Mathf.CeilToInt (pixel.y));
+							maskedPixel = maskedSpriteTexture.GetPixel (Mathf.CeilToInt (pixel.x), Mathf.CeilToInt (pixel.y));
 							
 						} else {
 							colorPixel = maskColor;
 						}
-						if (colorPixel.a != 0 && maskCOlor != colorPixel) {
+						if (colorPixel.a != 0 && maskedPixel != colorPixel) {
 							pixelCount++;
 							maskedSpriteTexture.SetPixel (Mathf.CeilToInt (pixel.x), Mathf.CeilToInt (pixel.y), colorPixel);
 
@@ -171,9 +170,9 @@ public class AppearDisappearSpirite : MonoBehaviour
 						} else {
 							colorPixel = maskColor;
 						}
-						if (colorPixel.a != newAlphaVelue) {
+						if (colorPixel.a != newAlphaValue) {
 							pixelCount++;
-							colorPixel.a = newAlphaVelue;
+							colorPixel.a = newAlphaValue;
 							maskedSpriteTexture.SetPixel (Mathf.CeilToInt (pixel.x), Mathf.CeilToInt (pixel.y), colorPixel);
 						}
 					}

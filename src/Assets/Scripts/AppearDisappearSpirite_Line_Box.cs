@@ -23,16 +23,16 @@ public class AppearDisappearSpirite_Line_Box : MonoBehaviour
 	public Texture2D originalSpriteTexture;
 	private Texture2D maskedSpriteTexture;
 	private Color colorPixel;
-	private Color maskCOlor;
+	private Color maskedPixel;
 	private Vector2 rectPositionMin;
 	private Vector2 touchPos;
 
 
 	Color color = new Color(0, 0, 0, 0);
 	private Color spritecolor;
-	float newAlphaVelue;
+	float newAlphaValue;
 	public GameObject nug;
-	private Texture2D nugTexture;
+	private Texture2D boundaryTexture;
 	public bool isColor;
 	public Color[] colorValue;
 	private Vector3 lastTouchMovePosition;
@@ -45,15 +45,15 @@ public class AppearDisappearSpirite_Line_Box : MonoBehaviour
 	
 	void Awake ()
 	{
-		originalSpriteTexture= (GetComponent<SpriteRenderer> ().sprite ).texture;
-		nugTexture =(GetComponent<SpriteRenderer> ().sprite ).texture;
+		originalSpriteTexture= GetComponent<SpriteRenderer> ().sprite.texture;
+		boundaryTexture =GetComponent<SpriteRenderer> ().sprite.texture;
 
 
 		brushTextureColor1D = brushTexture.GetPixels ();
-		brushTextureColor = new Color[(brushTexture).width,(brushTexture).height];
+		brushTextureColor = new Color[brushTexture.width,brushTexture.height];
 		
-		for (int y=0; y<(brushTexture).height; y++) {
-			for (int x=0; x<(brushTexture).width; x++) {
+		for (int y=0; y<brushTexture.height; y++) {
+			for (int x=0; x<brushTexture.width; x++) {
 				brushTextureColor [x, y] = brushTextureColor1D [(y * (brushTexture.width) + x)];
 			}
 		}
@@ -65,16 +65,15 @@ public class AppearDisappearSpirite_Line_Box : MonoBehaviour
 		
 		
 		Vector3 point = Camera.main.WorldToScreenPoint (transform.position);
-		Vector2 pos = new Vector2(point.x, point.y);
-		rectPositionMin = new Vector2 (pos.x - AppController.getMWidth (maskedSpriteTexture.width) / 2, pos.y - AppController.getMHeight (maskedSpriteTexture.height) / 2);
+		rectPositionMin = new Vector2 (point.x - AppController.getMWidth (maskedSpriteTexture.width) / 2, point.y - AppController.getMHeight (maskedSpriteTexture.height) / 2);
 		
 		
 		switch (action) {
 		case ACTION.APPEAR:
-			newAlphaVelue = 1;
+			newAlphaValue = 1;
 			break;
 		case ACTION.DISAPPEAR:
-			newAlphaVelue = 0;
+			newAlphaValue = 0;
 			break;
 		}
 	}
@@ -129,11 +128,11 @@ public class AppearDisappearSpirite_Line_Box : MonoBehaviour
 					if (col [i] == GetComponent<Collider2D> () &&  AppController.isReadyToPaint ) {
 						if (started) {
 							
-							float slopY = (Input.mousePosition.y - lastTouchMovePosition.y);
-							float slopX = (Input.mousePosition.x - lastTouchMovePosition.x);
-							float slop = (slopY / slopX);
-							float c = Input.mousePosition.y - slop * Input.mousePosition.x;
-							if (slopX == 0) {
+							float slopeY = (Input.mousePosition.y - lastTouchMovePosition.y);
+							float slopeX = (Input.mousePosition.x - lastTouchMovePosition.x);
+							float slope = (slopeY / slopeX);
+							float c = Input.mousePosition.y - slope * Input.mousePosition.x;
+							if (slopeX == 0) {
 								float firstX = lastTouchMovePosition.x;
 								float firstY = lastTouchMovePosition.y;
 								float secondX= Input.mousePosition.x;
@@ -149,7 +148,7 @@ public class AppearDisappearSpirite_Line_Box : MonoBehaviour
 									
 									PaintIt (new Vector2 ( firstX, j));
 								}
-							}else if (slop > -1 && slop < 1) {
+							}else if (slope > -1 && slope < 1) {
 								float firstX = lastTouchMovePosition.x;
 								float firstY = lastTouchMovePosition.y;
 								float secondX= Input.mousePosition.x;
@@ -163,7 +162,7 @@ public class AppearDisappearSpirite_Line_Box : MonoBehaviour
 								PaintIt(new Vector2 (firstX, firstY));
 								float y = firstY;
 								for (int j = (int)firstX+stepSize; j <= (int)secondX; j+=stepSize) {
-									y = slop * (j) + c;
+									y = slope * j + c;
 									
 									PaintIt (new Vector2 ( j, y));
 								}
@@ -181,7 +180,7 @@ public class AppearDisappearSpirite_Line_Box : MonoBehaviour
 								PaintIt(new Vector2 (firstX, firstY));
 								float x = firstX;
 								for (int j = (int)firstY+stepSize; j <= (int)secondY; j+=stepSize) {
-									x += 1 / slop * stepSize ;
+									x += 1 / slope * stepSize ;
 									
 									PaintIt (new Vector2 ( x, j));
 								}
@@ -227,7 +226,6 @@ public class AppearDisappearSpirite_Line_Box : MonoBehaviour
 			Debug.Log("rectPositionMin "+rectPositionMin);
 			Vector2 rectPos = new Vector2 (touchPos.x - rectPositionMin.x, touchPos.y - rectPositionMin.y);
 			Vector2 pixelMin=new Vector2(AppController.getRWidth(rectPos.x)-brushTexture.width/2 , AppController.getRWidth(rectPos.y)- brushTexture.height/2);
-			Vector2 pixelMax= new Vector2(AppController.getRWidth(rectPos.x)+brushTexture.width/2 , AppController.getRWidth(rectPos.y)+brushTexture.height/2);
 			
 			int startX = Mathf.RoundToInt (pixelMin.x);
 			int startY = Mathf.RoundToInt(pixelMin.y);
@@ -238,35 +236,35 @@ public class AppearDisappearSpirite_Line_Box : MonoBehaviour
 			int maskStartX = Mathf.Clamp (startX, 0, startX);
 			int maskStartY = Mathf.Clamp (startY, 0, startY);
 			
-			int maskEndX = Mathf.Clamp (endX, endX, (originalSpriteTexture).width);
-			int maskEndY = Mathf.Clamp (endY, endY, (originalSpriteTexture).height);
+			int maskEndX = Mathf.Clamp (endX, endX, originalSpriteTexture.width);
+			int maskEndY = Mathf.Clamp (endY, endY, originalSpriteTexture.height);
 			int brushTextureStartX = maskStartX - startX;
 			int brushTextureStartY = maskStartY - startY;
 			int maskWidth = maskEndX - maskStartX;
 			
-			int maskHieght = maskEndY - maskStartY;
+			int maskHeight = maskEndY - maskStartY;
 			
-			Color[] tempColor = new Color[maskWidth * maskHieght];
+			Color[] tempColor = new Color[maskWidth * maskHeight];
 			
 			if (!isColor) {
-				tempColor = (originalSpriteTexture).GetPixels (maskStartX, maskStartY, maskWidth, maskHieght);
+				tempColor = originalSpriteTexture.GetPixels (maskStartX, maskStartY, maskWidth, maskHeight);
 			} else {
 				for (int i = 0; i < tempColor.Length; i++) {
 					tempColor[i]=colorValue[AppController.paintColorSelected];
 				}
 			}
 			
-			Color[]maskTemp=(maskedSpriteTexture).GetPixels (maskStartX, maskStartY, maskWidth, maskHieght);
-			Color[] brushTemp=(brushTexture).GetPixels (brushTextureStartX, brushTextureStartY, maskWidth, maskHieght);
-		Color[] nugTemp=nugTexture.GetPixels (maskStartX, maskStartY, maskWidth, maskHieght);
+			Color[]maskTemp=maskedSpriteTexture.GetPixels (maskStartX, maskStartY, maskWidth, maskHeight);
+			Color[] brushTemp=brushTexture.GetPixels (brushTextureStartX, brushTextureStartY, maskWidth, maskHeight);
+		Color[] boundaryTemp=boundaryTexture.GetPixels (maskStartX, maskStartY, maskWidth, maskHeight);
 			for (int i = 0; i < tempColor.Length; i++) {
 				if (brushTemp[i].a==0){
 					tempColor[i]=maskTemp[i];
 
 				}
-			if (nugTemp[i].a==0)tempColor[i].a=0;
+			if (boundaryTemp[i].a==0)tempColor[i].a=0;
 			}
-			(maskedSpriteTexture).SetPixels (maskStartX, maskStartY, maskWidth, maskHieght, tempColor);
+			maskedSpriteTexture.SetPixels (maskStartX, maskStartY, maskWidth, maskHeight, tempColor);
 			maskedSpriteTexture.Apply ();
 			break;
 			
@@ -284,8 +282,8 @@ public class AppearDisappearSpirite_Line_Box : MonoBehaviour
 						} else {
 							colorPixel = maskColor;
 						}
-						if (colorPixel.a != newAlphaVelue) {
-							colorPixel.a = newAlphaVelue;
+						if (colorPixel.a != newAlphaValue) {
+							colorPixel.a = newAlphaValue;
 							maskedSpriteTexture.SetPixel (Mathf.CeilToInt (pixel.x), Mathf.CeilToInt (pixel.y), colorPixel);
 						}
 					}
@@ -311,7 +309,7 @@ public class AppearDisappearSpirite_Line_Box : MonoBehaviour
 					if ( brushTextureColor [x, y].a == 1 && pixel.x < maskedSpriteTexture.width && pixel.x > 0 && pixel.y < maskedSpriteTexture.height && pixel.y > 0) {
 						if (!isMaskColor) {
 							colorPixel = originalSpriteTexture.GetPixel (Mathf.CeilToInt (pixel.x), Mathf.CeilToInt (pixel.y));
-							maskCOlor = maskedSpriteTexture.GetPixel (Mathf.CeilToInt (pixel.x), Mathf.CeilToInt (pixel.y));
+							maskedPixel = maskedSpriteTexture.GetPixel (Mathf.CeilToInt (pixel.x), Mathf.CeilToInt (pixel.y));
 							
 						} else {
 							colorPixel = maskColor;
@@ -338,8 +336,8 @@ public class AppearDisappearSpirite_Line_Box : MonoBehaviour
 						} else {
 							colorPixel = maskColor;
 						}
-						if (colorPixel.a != newAlphaVelue) {
-							colorPixel.a = newAlphaVelue;
+						if (colorPixel.a != newAlphaValue) {
+							colorPixel.a = newAlphaValue;
 							maskedSpriteTexture.SetPixel (Mathf.CeilToInt (pixel.x), Mathf.CeilToInt (pixel.y), colorPixel);
 						}
 					}
@@ -352,8 +350,8 @@ public class AppearDisappearSpirite_Line_Box : MonoBehaviour
 	
 	public void changeTexture()
 	{
-		nugTexture =GetComponent<SpriteRenderer> ().sprite.texture;
-		Debug.Log ( nugTexture.name);
+		boundaryTexture =GetComponent<SpriteRenderer> ().sprite.texture;
+		Debug.Log ( boundaryTexture.name);
 		originalSpriteTexture= GetComponent<SpriteRenderer> ().sprite.texture;
 	}
 }
