@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// The rules that the jobs rest on and that no job's test pins.
+// The rules that the scripts rest on and that no play test pins.
 public class RuleTests
 {
     [Fact]

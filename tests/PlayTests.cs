@@ -5,8 +5,8 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each job played through the scripts in the example's scene, on the engine's stand-in.
-public class JobTests
+// What the player does, played through the scripts in the example's scene, on the engine's stand-in.
+public class PlayTests
 {
     static readonly Color red = new Color(1, 0, 0, 1), blue = new Color(0, 0, 1, 1);
     static readonly (float x, float y)[] stroke = { (100, 610), (105, 612), (180, 630), (170, 690), (170, 620) };
